@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Record list only; any mission selection happens outside this table.
+/// </summary>
+public class ConfigDailyMission : BNDataTable<ConfigDailyMissionRecord>
+{
+}
