@@ -22,6 +22,12 @@ public class NPCCounterState : BasicState
 
 	private int spawnFXIndex;
 
+	public NPCCounterState(NpcControl fighter)
+	{
+		_stateID = StateID.CounterStateID;
+		_parent = fighter;
+	}
+
 	public override void EnterState()
 	{
 		_parent.canCounterAtk = true;

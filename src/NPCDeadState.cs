@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class NPCDeadState : BasicState
 {
-	private NpcControl _parent;
+	private BaseCharacter _parent;
 
 	private float gravity = 900f;
 
@@ -13,7 +13,7 @@ public class NPCDeadState : BasicState
 
 	private Vector2 _velocity = Vector2.zero;
 
-	public NPCDeadState(NpcControl fighter)
+	public NPCDeadState(BaseCharacter fighter)
 	{
 		_stateID = StateID.NullStateID;
 		_parent = fighter;
@@ -50,15 +50,14 @@ public class NPCDeadState : BasicState
 		if (!_parent.moveHandler.isGrounded)
 		{
 			_velocity.y -= gravity * Time.deltaTime;
-			// Friction only slows a positive x speed; a negative x speed is set to zero on the
-			// first airborne frame.
+			// Friction slows the x speed toward zero from either side.
 			if (_velocity.x > 0f)
 			{
-				_velocity.x -= friction * Time.deltaTime;
+				_velocity.x = Mathf.Max(0f, _velocity.x - friction * Time.deltaTime);
 			}
 			else
 			{
-				_velocity.x = 0f;
+				_velocity.x = Mathf.Min(0f, _velocity.x + friction * Time.deltaTime);
 			}
 			_parent.moveHandler.move(_velocity * Time.deltaTime);
 			// Takes back the velocity the mover worked out, so collisions can change the next

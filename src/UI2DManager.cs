@@ -16,6 +16,14 @@ public class UI2DManager : SingletonMono<UI2DManager>
     public GameObject[] UIList;
 
     /// <summary>
+    /// The menu scene is in: the loading screen that brought it goes.
+    /// </summary>
+    void Start()
+    {
+        SingletonMono<GlobalGUI>.I.loadMainMenu.HideBackground();
+    }
+
+    /// <summary>
     /// Activates exactly one entry and hides all others; a value past the array end hides every
     /// page.
     /// </summary>

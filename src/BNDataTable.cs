@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+
+public class BNDataTable<T>
+{
+    public List<T> records = new List<T>();
+}

@@ -1,0 +1,5 @@
+public class ConfigFighterRecord
+{
+    public string name;
+    public int unlock_price;
+}

@@ -1,0 +1,9 @@
+public enum HitDataIndexName
+{
+	NORMAL_ATK,
+	NORMAL_MOVE,
+	SUPER_ATK_PUSH,
+	ULTIMATE_MOVE_0,
+	ULTIMATE_MOVE_1,
+	COUNTER
+}

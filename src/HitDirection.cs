@@ -1,0 +1,5 @@
+public enum HitDirection
+{
+	None,
+	Forward
+}

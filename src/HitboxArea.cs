@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class HitboxArea : MonoBehaviour
+{
+	public BaseCharacter parent;
+}

@@ -1,0 +1,6 @@
+public class NPCWinState : PlayerWinState
+{
+	public NPCWinState(NpcControl fighter) : base(fighter)
+	{
+	}
+}

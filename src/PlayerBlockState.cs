@@ -1,0 +1,32 @@
+using UnityEngine;
+
+public class PlayerBlockState : BasicState
+{
+	private PlayerControl _parent;
+
+	public PlayerBlockState(PlayerControl fighter)
+	{
+		_stateID = StateID.BlockStateID;
+		_parent = fighter;
+	}
+
+	public override void ReloadState(ReloadStateParam reloadData = null)
+	{
+		_parent.ForceFacingEnemy();
+		_parent.audioHandle.PlaySound(_parent.currentPowerData.guardStateData.hitSound);
+	}
+
+	public override void EnterState()
+	{
+		_parent.audioHandle.PlaySound(SoundIndex.JUMP);
+		_parent.animator.Play(AnimationIndex.BLOCK);
+	}
+
+	public override void CheckNextState()
+	{
+		if (!_parent.inputCtr.block)
+		{
+			_parent.ChangeState(_parent.idleState);
+		}
+	}
+}

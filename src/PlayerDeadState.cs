@@ -1,0 +1,6 @@
+public class PlayerDeadState : NPCDeadState
+{
+	public PlayerDeadState(PlayerControl fighter) : base(fighter)
+	{
+	}
+}

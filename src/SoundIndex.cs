@@ -1,0 +1,15 @@
+public enum SoundIndex
+{
+	ATK,
+	HIT_1,
+	HIT_2,
+	HIT_3,
+	JUMP,
+	TELEPORT,
+	COUNTER,
+	TRANSFORM,
+	KI_CHARGE_LOOP,
+	KI_BLAST,
+	KAMEHA,
+	GROUND_SMASH
+}

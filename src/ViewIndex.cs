@@ -1,0 +1,5 @@
+public enum ViewIndex
+{
+    PauseView,
+    RewardView
+}
