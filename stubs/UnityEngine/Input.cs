@@ -20,6 +20,8 @@ namespace UnityEngine
 
         public static bool GetKeyDown(KeyCode key) => held.Contains(key) && !before.Contains(key);
 
+        internal static void Clear() => held.Clear();
+
         internal static void EndFrame() => before = new HashSet<KeyCode>(held);
     }
 }
