@@ -1,54 +1,6 @@
-using UnityEngine;
-
-public class NPCHitNormalState : BasicState
+public class NPCHitNormalState : PlayerHitNormalState
 {
-	public HitData hitData;
-
-	protected NpcControl _parent;
-
-	protected string animation = AnimationIndex.HIT_NORMAL;
-
-	private float _runStateTime;
-
-	private float _pushSpeed;
-
-	private Vector2 _pushDirection;
-
-	public NPCHitNormalState(NpcControl fighter)
+	public NPCHitNormalState(NpcControl fighter) : base(fighter, fighter.idleState)
 	{
-		_stateID = StateID.HitNormalStateID;
-		_parent = fighter;
-	}
-
-	public override void EnterState()
-	{
-		ReloadState();
-	}
-
-	// A new hit starts the push and the stun again.
-	public override void ReloadState(ReloadStateParam reloadData = null)
-	{
-		_runStateTime = 0f;
-		_pushSpeed = hitData.pushForce;
-		_pushDirection = -_parent.GetOpDirection();
-		_parent.animator.Play(animation);
-	}
-
-	public override void ExcuseState()
-	{
-		if (_runStateTime < hitData.moveTime)
-		{
-			_parent.moveHandler.move(_pushDirection * _pushSpeed * Time.deltaTime);
-			_pushSpeed = Mathf.Max(0f, _pushSpeed - hitData.friction * Time.deltaTime);
-		}
-		_runStateTime += Time.deltaTime;
-	}
-
-	public override void CheckNextState()
-	{
-		if (_runStateTime > hitData.stunTime)
-		{
-			_parent.aiControl.EndCurrentTask();
-		}
 	}
 }

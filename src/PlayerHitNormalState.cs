@@ -4,7 +4,9 @@ public class PlayerHitNormalState : BasicState
 {
 	public HitData hitData;
 
-	protected PlayerControl _parent;
+	protected BaseCharacter _parent;
+
+	private BasicState _idle;
 
 	protected string animation = AnimationIndex.HIT_NORMAL;
 
@@ -14,10 +16,15 @@ public class PlayerHitNormalState : BasicState
 
 	private Vector2 _pushDirection;
 
-	public PlayerHitNormalState(PlayerControl fighter)
+	public PlayerHitNormalState(PlayerControl fighter) : this(fighter, fighter.idleState)
+	{
+	}
+
+	protected PlayerHitNormalState(BaseCharacter fighter, BasicState idle)
 	{
 		_stateID = StateID.HitNormalStateID;
 		_parent = fighter;
+		_idle = idle;
 	}
 
 	public override void EnterState()
@@ -48,7 +55,7 @@ public class PlayerHitNormalState : BasicState
 	{
 		if (_runStateTime > hitData.stunTime)
 		{
-			_parent.ChangeState(_parent.idleState);
+			_parent.ChangeState(_idle);
 		}
 	}
 }
