@@ -45,6 +45,7 @@ public static class Scenes
 
     static void Menu()
     {
+        watched.RemoveRange(3, watched.Count - 3);
         var ui = Add<UI2DManager>("UI2DManager");
         ui.UIList = new GameObject[5];
         for (int i = 0; i < 5; i++)
@@ -53,6 +54,7 @@ public static class Scenes
 
     static void Battle()
     {
+        watched.RemoveRange(3, watched.Count - 3);
         PoolManager.Pools.Create("InGameEffect");
         var prefabs = new GameObject("Prefabs");
         prefabs.SetActive(false);
