@@ -19,13 +19,14 @@ public class NpcTests
     [Fact]
     public void EasyAndHardSavesChooseFromTheirOwnRecords()
     {
-        Play.Menu();
         foreach (var level in new[] { GameDifficult.EASY, GameDifficult.HARD })
         {
-            GameManager.I.saveData.gameDifficult = level;
-            var ai = new AIControl(null);
+            Play.Menu();
+            Program.Run("difficulty " + level);
+            Program.Run("mode NORMAL");
+            Program.Frames(30);
             for (int i = 0; i < 30; i++)
-                Assert.Equal((int)level, ai.ChooseTask().diffcult);
+                Assert.Equal((int)level, InGameManager.I.npc.aiControl.ChooseTask().diffcult);
         }
     }
 
