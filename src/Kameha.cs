@@ -152,6 +152,7 @@ public class Kameha : BaseSkill
 		renderer.material.mainTextureScale = textureScale;
 
 		offset.x = Time.time * -5.0f;
+		renderer.material.mainTextureOffset = offset;
 		oppSpeed = 0;
 
 		// When pushed back shorter than the two caps, this beam has lost the clash and the owner
