@@ -15,7 +15,7 @@ public class BasicState
 	{
 	}
 
-	public virtual void ExcuseState()
+	public virtual void ExecuteState()
 	{
 	}
 

@@ -76,7 +76,7 @@ public class NPCAtkComboState : BasicState
 		_isHitBlock = atkReloadParam.isHitBlock;
 	}
 
-	public override void ExcuseState()
+	public override void ExecuteState()
 	{
 		// A landed hit or a blocked hit stops the lunge at once, even if moveTime has not run out.
 		if (!_isHitOP && !_isHitBlock && _runStateTime < stateData.moveTime)

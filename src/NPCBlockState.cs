@@ -36,7 +36,7 @@ public class NPCBlockState : BasicState
 		_parent.animator.Play(AnimationIndex.BLOCK);
 	}
 
-	public override void ExcuseState()
+	public override void ExecuteState()
 	{
 		blockTime -= Time.deltaTime;
 	}

@@ -52,7 +52,7 @@ public class NPCChargeEnergyState : BasicState
 		}
 	}
 
-	public override void ExcuseState()
+	public override void ExecuteState()
 	{
 		if (!isMaxKi)
 		{

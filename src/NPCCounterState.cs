@@ -63,7 +63,7 @@ public class NPCCounterState : BasicState
 		_parent.ghostEffect.StopGhostFx();
 	}
 
-	public override void ExcuseState()
+	public override void ExecuteState()
 	{
 		if (counterActive)
 		{

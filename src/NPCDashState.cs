@@ -35,7 +35,7 @@ public class NPCDashState : BasicState
 		_parent.KI -= stateData.kiCost;
 	}
 
-	public override void ExcuseState()
+	public override void ExecuteState()
 	{
 		if (!isAtk && _runStateTime > stateData.waitTime)
 		{

@@ -45,7 +45,7 @@ public class NPCDeadState : BasicState
 		}
 	}
 
-	public override void ExcuseState()
+	public override void ExecuteState()
 	{
 		if (!_parent.moveHandler.isGrounded)
 		{

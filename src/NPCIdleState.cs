@@ -18,7 +18,7 @@ public class NPCIdleState : BasicState
 		_parent.animator.Play(AnimationIndex.IDLE);
 	}
 
-	public override void ExcuseState()
+	public override void ExecuteState()
 	{
 		_parent.UpdateFacingEnemy();
 	}

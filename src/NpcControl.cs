@@ -106,7 +106,7 @@ public class NpcControl : BaseCharacter
 			return;
 		}
 
-		currentState.ExcuseState ();
+		currentState.ExecuteState ();
 		currentState.CheckNextState ();
 	}
 

@@ -52,7 +52,7 @@ public class PlayerAtkComboState : BasicState
 		_isHitBlock = atkReloadParam.isHitBlock;
 	}
 
-	public override void ExcuseState()
+	public override void ExecuteState()
 	{
 		if (!_isHitOP && !_isHitBlock && _runStateTime < stateData.moveTime)
 		{

@@ -150,7 +150,7 @@ public class PlayerControl : BaseCharacter
 		inputCtr.UpdateInput ();
 		// The current state runs its frame work before choosing a transition, so a switch takes
 		// effect from the next frame.
-		currentState.ExcuseState ();
+		currentState.ExecuteState ();
 		currentState.CheckNextState ();
 	}
 

@@ -60,7 +60,7 @@ public class PlayerCounterState : BasicState
 		_parent.ghostEffect.StopGhostFx();
 	}
 
-	public override void ExcuseState()
+	public override void ExecuteState()
 	{
 		if (counterActive)
 		{

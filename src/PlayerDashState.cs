@@ -27,7 +27,7 @@ public class PlayerDashState : BasicState
 		ResetDash();
 	}
 
-	public override void ExcuseState()
+	public override void ExecuteState()
 	{
 		if (!isAtk && _runStateTime > stateData.waitTime)
 		{

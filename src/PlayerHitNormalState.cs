@@ -41,7 +41,7 @@ public class PlayerHitNormalState : BasicState
 		_parent.animator.Play(animation);
 	}
 
-	public override void ExcuseState()
+	public override void ExecuteState()
 	{
 		if (_runStateTime < hitData.moveTime)
 		{

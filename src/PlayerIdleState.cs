@@ -15,7 +15,7 @@ public class PlayerIdleState : BasicState
 		_parent.animator.Play(AnimationIndex.IDLE);
 	}
 
-	public override void ExcuseState()
+	public override void ExecuteState()
 	{
 		_parent.UpdateFacingEnemy();
 	}

@@ -22,7 +22,7 @@ public class PlayerMoveState : BasicState
 		_parent.animator.Play(AnimationIndex.MOVE);
 	}
 
-	public override void ExcuseState()
+	public override void ExecuteState()
 	{
 		_parent.moveHandler.move(_parent.inputCtr.moveDir * _moveSpeed * Time.deltaTime);
 		_parent.UpdateFacingEnemy();

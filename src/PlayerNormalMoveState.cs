@@ -50,7 +50,7 @@ public class PlayerNormalMoveState : BasicState
 		_parent.audioHandle.PlaySound(sound);
 	}
 
-	public override void ExcuseState()
+	public override void ExecuteState()
 	{
 		if (skill == null && _runStateTime > stateData.projectile.timeCreate)
 		{

@@ -49,7 +49,7 @@ public class PlayerSuperMoveState : BasicState
 		_isHit = true;
 	}
 
-	public override void ExcuseState()
+	public override void ExecuteState()
 	{
 		if (!_isHit && _runStateTime < stateData.moveTime)
 		{

@@ -45,9 +45,9 @@ public class PlayerUltimateMoveState : PlayerNormalMoveState
 		}
 	}
 
-	public override void ExcuseState()
+	public override void ExecuteState()
 	{
-		base.ExcuseState();
+		base.ExecuteState();
 		// In a clash each attack press pushes the beam harder.
 		if (isClash && _parent.inputCtr.atk)
 		{
