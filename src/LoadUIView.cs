@@ -11,7 +11,7 @@ public class LoadUIView : MonoBehaviour
     /// The callback runs only after the 0.3 second fade-in, so work started there happens behind a
     /// fully opaque view.
     /// </summary>
-    public void StartoadView(System.Action _callback = null)
+    public void StartLoadView(System.Action _callback = null)
     {
         gameObject.SetActive(true);
         canv.DOFade(1, 0.3f).OnComplete(() =>

@@ -13,7 +13,7 @@ public class ViewManager : SingletonMono<ViewManager>
     public static void SwitchView(ViewIndex index)
     {
         var loadView = SingletonMono<GlobalGUI>.I.loadUIView;
-        loadView.StartoadView(() =>
+        loadView.StartLoadView(() =>
         {
             for (int i = 0; i < I.views.Length; i++)
             {
