@@ -109,12 +109,12 @@ public class GameSaveData
         set { vegetaAdsWatched_ = value; }
     }
 
-    private int frieza3AdsWatched_;
+    private int friezaAdsWatched_;
 
     public int friezaAdsWatched
     {
-        get { return frieza3AdsWatched_; }
-        set { frieza3AdsWatched_ = value; }
+        get { return friezaAdsWatched_; }
+        set { friezaAdsWatched_ = value; }
     }
 
     private GameDifficult gameDifficult_ = GameDifficult.EASY;
