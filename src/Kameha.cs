@@ -89,9 +89,7 @@ public class Kameha : BaseSkill
 		// The beam starts at its shortest length: the start and end caps with no middle section.
 		currentDistance = startSprWidth + endSprWidth;
 
-		var tmpPos = endPoint.position;
-		tmpPos = startPoint.position + startPoint.right * moveDirection * currentDistance;
-		endPoint.position = tmpPos;
+		endPoint.position = startPoint.position + startPoint.right * moveDirection * currentDistance;
 
 		var tmpSize = boxCollider2D.size;
 		tmpSize.x = currentDistance;
@@ -130,9 +128,7 @@ public class Kameha : BaseSkill
 		// frame, so the push has to be applied again every frame.
 		currentDistance += (currentSpeed - oppSpeed) * Time.deltaTime;
 
-		var tmpPos = endPoint.position;
-		tmpPos = startPoint.position + tmpDir * currentDistance;
-		endPoint.position = tmpPos;
+		endPoint.position = startPoint.position + tmpDir * currentDistance;
 
 		var tmpSize = boxCollider2D.size;
 		tmpSize.x = currentDistance;
@@ -165,10 +161,10 @@ public class Kameha : BaseSkill
 
 	void CheckHit ()
 	{
-		var me = (startPoint.position + endPoint.position) / 2;
+		var center = (startPoint.position + endPoint.position) / 2;
 		float w = Vector3.Distance (startPoint.position, endPoint.position);
 		Vector2 v = new Vector2 (w, height);
-		RaycastHit2D[] hit = Physics2D.BoxCastAll (me, v, startPoint.eulerAngles.z, Vector2.zero, 0, targetMask);
+		RaycastHit2D[] hit = Physics2D.BoxCastAll (center, v, startPoint.eulerAngles.z, Vector2.zero, 0, targetMask);
 
 		int count = hit.Length;
 		if (count > 0) {
@@ -244,11 +240,11 @@ public class Kameha : BaseSkill
 
 	public override bool CanHitOppenent ()
 	{
-		var me = startPoint.right * moveDirection;
+		var direction = startPoint.right * moveDirection;
 		var start = startPoint.position;
 		// A 2000-wide box centered 1000 ahead checks for a hitbox anywhere along the beam's line,
 		// skipping other beams.
-		var end = start + me * 1000.0f;
+		var end = start + direction * 1000.0f;
 
 		Vector2 v = new Vector2 (2000.0f, height);
 		RaycastHit2D[] hit = Physics2D.BoxCastAll (end, v, startPoint.eulerAngles.z, Vector2.zero, 0, targetMask);
