@@ -67,8 +67,7 @@ public class NPCCounterState : BasicState
 	{
 		if (counterActive)
 		{
-			int num = stateData.projectile.Length;
-			for (int i = 0; i < num; i++)
+			for (int i = 0; i < stateData.projectile.Length; i++)
 			{
 				// The spawn counters make each entry spawn once; this assumes entries are sorted
 				// by timeCreate, since a late entry ahead of an early one holds back the ones
@@ -79,8 +78,7 @@ public class NPCCounterState : BasicState
 					spawnProjectileIndex++;
 				}
 			}
-			num = stateData.particleFx.Length;
-			for (int j = 0; j < num; j++)
+			for (int j = 0; j < stateData.particleFx.Length; j++)
 			{
 				if (stateData.particleFx[j].timeCreate < _runStateTime && spawnFXIndex <= j)
 				{
@@ -127,13 +125,11 @@ public class NPCCounterState : BasicState
 
 	private void AddPrefabs()
 	{
-		int num = stateData.particleFx.Length;
-		for (int i = 0; i < num; i++)
+		for (int i = 0; i < stateData.particleFx.Length; i++)
 		{
 			_parent.effectSpam.AddNewPrefab(stateData.particleFx[i].prefab, 1, 5);
 		}
-		num = stateData.projectile.Length;
-		for (int j = 0; j < num; j++)
+		for (int j = 0; j < stateData.projectile.Length; j++)
 		{
 			_parent.effectSpam.AddNewPrefab(stateData.projectile[j].prefab, 1, 5);
 		}
@@ -141,16 +137,16 @@ public class NPCCounterState : BasicState
 
 	private void SpawnProjectile(int _index)
 	{
-		Transform transform = _parent.effectSpam.SpawnPrefab(stateData.projectile[_index].prefab);
-		transform.position = _parent.CalculatorSpawnPosition(stateData.projectile[_index].offset);
-		transform.right = _parent.GetAtkDirection();
-		transform.GetComponent<BaseSkill>().StartSkill(_parent);
+		Transform projectile = _parent.effectSpam.SpawnPrefab(stateData.projectile[_index].prefab);
+		projectile.position = _parent.CalculatorSpawnPosition(stateData.projectile[_index].offset);
+		projectile.right = _parent.GetAtkDirection();
+		projectile.GetComponent<BaseSkill>().StartSkill(_parent);
 	}
 
 	private void SpawnFX(int _index)
 	{
-		Transform transform = _parent.effectSpam.SpawnPrefab(stateData.particleFx[_index].prefab);
-		transform.position = _parent.CalculatorSpawnPosition(stateData.particleFx[_index].offset);
-		transform.right = _parent.GetAtkDirection();
+		Transform fx = _parent.effectSpam.SpawnPrefab(stateData.particleFx[_index].prefab);
+		fx.position = _parent.CalculatorSpawnPosition(stateData.particleFx[_index].offset);
+		fx.right = _parent.GetAtkDirection();
 	}
 }
