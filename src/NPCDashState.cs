@@ -40,16 +40,16 @@ public class NPCDashState : BasicState
 		if (!isAtk && _runStateTime > stateData.waitTime)
 		{
 			Vector3 position = _parent._oppenent._trans.position;
-			Vector2 vector = _parent.moveHandler.CalDashPosition(position);
-			position.x += vector.x;
-			position.y += vector.y;
+			Vector2 dashOffset = _parent.moveHandler.CalDashPosition(position);
+			position.x += dashOffset.x;
+			position.y += dashOffset.y;
 			_parent._trans.position = position;
 			_parent.UpdateFacingEnemy();
 			// The larger axis of the offset picks the animation; on a tie the vertical branch
 			// wins.
-			if (Mathf.Abs(vector.x) > Mathf.Abs(vector.y))
+			if (Mathf.Abs(dashOffset.x) > Mathf.Abs(dashOffset.y))
 			{
-				if (vector.x > 0f)
+				if (dashOffset.x > 0f)
 				{
 					_parent.animator.Play(AnimationIndex.DASH_ATK_BACK);
 				}
@@ -58,7 +58,7 @@ public class NPCDashState : BasicState
 					_parent.animator.Play(AnimationIndex.DASH_ATK_FORWARD);
 				}
 			}
-			else if (vector.y > 0f)
+			else if (dashOffset.y > 0f)
 			{
 				_parent.animator.Play(AnimationIndex.DASH_ATK_DOWN);
 			}

@@ -32,12 +32,12 @@ public class PlayerDashState : BasicState
 		if (!isAtk && _runStateTime > stateData.waitTime)
 		{
 			Vector3 position = _parent._oppenent._trans.position;
-			Vector2 vector = _parent.moveHandler.CalDashPosition(position);
-			position.x += vector.x;
-			position.y += vector.y;
+			Vector2 dashOffset = _parent.moveHandler.CalDashPosition(position);
+			position.x += dashOffset.x;
+			position.y += dashOffset.y;
 			_parent._trans.position = position;
 			_parent.UpdateFacingEnemy();
-			_parent.animator.Play(vector.x > 0f ? AnimationIndex.DASH_ATK_BACK : AnimationIndex.DASH_ATK_FORWARD);
+			_parent.animator.Play(dashOffset.x > 0f ? AnimationIndex.DASH_ATK_BACK : AnimationIndex.DASH_ATK_FORWARD);
 			isAtk = true;
 		}
 		_runStateTime += Time.deltaTime;
